@@ -1,0 +1,37 @@
+using Xamarin.Forms;
+
+namespace mileNo
+{
+    public class App : Xamarin.Forms.Application
+    {
+        public App()
+        {
+            // The root page of your application
+            MainPage = new Login();
+        }
+
+        protected override void OnStart()
+        {
+        }
+
+        protected override void OnSleep()
+        {
+            App app = this;
+
+            // Pages listening for "Sleep" get the app itself as the sender, so subscribers must
+            // register with App as the sender type.
+            MessagingCenter.Send<App>(app, "Sleep");
+        }
+
+        protected override void OnResume()
+        {
+            // The badge count is cleared before "Resume" goes out, so resume handlers see it
+            // already at zero.
+            DependencyService.Get<IService>().ResetBadgeNumber();
+            // Handle when your app resumes
+            App app = this;
+
+            MessagingCenter.Send<App>(app, "Resume");
+        }
+    }
+}
