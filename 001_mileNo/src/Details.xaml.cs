@@ -90,7 +90,7 @@ namespace mileNo
 					lblDeliveryETA.TextColor = Color.Green;
 				}
 				// Any type other than Pickup gets the delivery image.
-				if (OrdType == OrderType.Pickup)
+				if (OrdType == OrderType.PickUp)
 				{
 					imgOrderType.Source = "Pickup.png";
 				}

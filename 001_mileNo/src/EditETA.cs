@@ -22,7 +22,7 @@ namespace mileNo
             
             OrdeType = OrdType;
             
-            if (OrdeType == OrderType.PICKUP)
+            if (OrdeType == OrderType.PickUp)
             {
                 Title = "Edit Pick-Up ETA";
             }

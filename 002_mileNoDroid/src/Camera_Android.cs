@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Android.Graphics;
 using System;
 
+[assembly: Dependency(typeof(mileNo.Droid.Camera_Android))]
 namespace mileNo.Droid
 {
     class Camera_Android : ICamera

@@ -4,6 +4,7 @@ using Java.Lang;
 using System;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(mileNo.Droid.Coordinates_Android))]
 namespace mileNo.Droid
 {
     class Coordinates_Android : Java.Lang.Object, ICoordinates, ILocationListener

@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(mileNo.DefaultEntry), typeof(mileNo.Droid.DefaultEntryRenderer_Android))]
 namespace mileNo.Droid
 {
     public class DefaultEntryRenderer_Android : EntryRenderer

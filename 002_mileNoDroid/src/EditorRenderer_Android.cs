@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Android.Graphics;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(Editor), typeof(mileNo.Droid.EditorRenderer_Android))]
 namespace mileNo.Droid
 {
     public class EditorRenderer_Android : EditorRenderer

@@ -2,9 +2,9 @@ using Android.Content;
 using Android.Locations;
 using Android.Net;
 using Android.OS;
-using Android.Telephony;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(mileNo.Droid.Error_Android))]
 namespace mileNo.Droid
 {
     public class Error_Android : IError

@@ -8,6 +8,7 @@ using System.Xml;
 using System.Xml.Linq;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(mileNo.Droid.Files_Android))]
 namespace mileNo.Droid
 {
     public class Files_Android : IFiles

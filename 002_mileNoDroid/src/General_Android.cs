@@ -8,6 +8,7 @@ using System;
 using Environment = System.Environment;
 using Console = System.Console;
 
+[assembly: Dependency(typeof(mileNo.Droid.General_Android))]
 namespace mileNo.Droid
 {
     public class General_Android : IGeneral

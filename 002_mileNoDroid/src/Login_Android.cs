@@ -1,6 +1,7 @@
 using Android.Content;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(mileNo.Droid.Login_Android))]
 namespace mileNo.Droid
 {
     public class Login_Android : ILogin

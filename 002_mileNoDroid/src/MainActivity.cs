@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
-using Plugin.CurrentActivity;
 using Acr.XamForms.SignaturePad.Droid;
 using XLabs.Forms;
 

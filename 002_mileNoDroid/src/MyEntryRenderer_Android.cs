@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(mileNo.MyEntry), typeof(mileNo.Droid.MyEntryRenderer_Android))]
 namespace mileNo.Droid
 {
     public class MyEntryRenderer_Android : EntryRenderer

@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(Picker), typeof(mileNo.Droid.PickerRenderer_Android))]
 namespace mileNo.Droid
 {
     public class PickerRenderer_Android : PickerRenderer
