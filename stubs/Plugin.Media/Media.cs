@@ -21,13 +21,15 @@ namespace Plugin.Media
             // The device's gallery holds only what its camera took.
             public bool IsPickPhotoSupported => IsCameraAvailable;
 
-            public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
+            /// <summary>The user takes a moment to frame the picture and press the shutter.</summary>
+            public async Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
             {
                 if (!IsCameraAvailable) { throw new NotSupportedException("No camera"); }
+                await Task.Delay(1000);
                 var folder = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryPictures);
                 string path = Path.Combine(folder.Path, options.Name);
                 File.Copy(Picture, path, true);
-                return Task.FromResult(new MediaFile(path));
+                return new MediaFile(path);
             }
         }
     }

@@ -239,6 +239,28 @@ namespace mileNo.Tests
             return WaitFor<Orders>();
         }
 
+        public static List<OrderList> Items(Orders orders) => Ui(() => (List<OrderList>)orders.FindByName<ListView>("lstOrders").ItemsSource);
+
+        public static OrderList Item(Orders orders, string orderNum) => Items(orders).FirstOrDefault(o => o.OrderNum == orderNum);
+
+        public static Cells.OrdersCell Cell(Orders orders, string orderNum) => Ui(() =>
+        {
+            var list = orders.FindByName<ListView>("lstOrders");
+            return (Cells.OrdersCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[Items(orders).FindIndex(o => o.OrderNum == orderNum)];
+        });
+
+        /// <summary>Taps the order's row and picks the action from the sheet it opens.</summary>
+        public static void TapOrder(Orders orders, string orderNum, string action)
+        {
+            Ui(() =>
+            {
+                var list = orders.FindByName<ListView>("lstOrders");
+                int index = Items(orders).FindIndex(o => o.OrderNum == orderNum);
+                list.NotifyRowTapped(index, ((ITemplatedItemsView<Cell>)list).TemplatedItems[index]);
+            });
+            Assert.Equal("Order " + orderNum, Sheet(action).Title);
+        }
+
         private class Tee : TextWriter
         {
             private readonly TextWriter _inner;
