@@ -33,7 +33,7 @@ namespace mileNo.Droid
                         string targetDir = System.IO.Path.GetDirectoryName(TargetFile);
                         if (!Directory.Exists(targetDir)) { Directory.CreateDirectory(targetDir); }
 
-                        if (ratio > 0.9)
+                        if (ratio > 0.9 && options.InSampleSize == 1)
                         {
                             //file is too small to resize, just copy
                             File.Copy(SourceFile, TargetFile);

@@ -164,6 +164,7 @@ namespace Xamarin.Forms.Platform.Android
         private readonly Application _application;
         private readonly List<Page> _modals = new List<Page>();
         private readonly HashSet<Page> _prepared = new HashSet<Page>();
+        private bool _popping;
 
         static Platform()
         {
@@ -247,12 +248,18 @@ namespace Xamarin.Forms.Platform.Android
 
         public Task<Page> PopModalAsync() => PopModalAsync(true);
 
-        /// <summary>The popped page's Disappearing may push or pop again; whatever is on top then appears.</summary>
+        /// <summary>
+        /// The popped page's Disappearing may push or pop again. A page popped from there had come back on
+        /// top when the page over it left, so it appears before it disappears; whatever is on top then appears.
+        /// </summary>
         public Task<Page> PopModalAsync(bool animated)
         {
             Page modal = _modals[_modals.Count - 1];
             _modals.Remove(modal);
-            modal.SendDisappearing();
+            bool outer = _popping;
+            if (outer) { modal.SendAppearing(); }
+            _popping = true;
+            try { modal.SendDisappearing(); } finally { _popping = outer; }
             Show(Top);
             return Task.FromResult(modal);
         }

@@ -94,7 +94,7 @@ namespace mileNo.Tests
             _server?.WaitForExit();
         }
 
-        private void StartServer()
+        public void StartServer()
         {
             var proxy = new Uri(Environment.GetEnvironmentVariable("http_proxy"));
             string dll = Path.Combine(Root, "stubs", "DriverService", "bin", "Debug", "net10.0", "DriverService.dll");
@@ -192,12 +192,12 @@ namespace mileNo.Tests
             Ui(() => page.FindByName<InputView>(name).Text = text);
         }
 
-        /// <summary>The next alert, which the user answers with accept (or the single button).</summary>
-        public static AlertArguments Alert(bool accept = true)
+        /// <summary>The next alert (with that text, where given; others are closed on the way), which the user answers.</summary>
+        public static AlertArguments Alert(bool accept = true, string containing = null)
         {
             var alert = Next<AlertArguments>();
             alert.SetResult(accept);
-            return alert;
+            return containing == null || alert.Message.Contains(containing) ? alert : Alert(accept, containing);
         }
 
         public static ActionSheetArguments Sheet(string choice)
@@ -228,6 +228,11 @@ namespace mileNo.Tests
         public JObject ServerOrder(string orderNum) => (JObject)Server["Orders"].First(o => (string)o["OrderNum"] == orderNum);
 
         public static string SendFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Send");
+
+        public static void Tick(Orders orders, params string[] orderNums)
+        {
+            foreach (string orderNum in orderNums) { Ui(() => Cell(orders, orderNum).FindByName<CheckBox>("chkSelected").IsChecked = true); }
+        }
 
         /// <summary>Logs in as the user would, and waits for the Orders page.</summary>
         public Orders Login(string driverNum = "101", string password = "pass101")
