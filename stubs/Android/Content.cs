@@ -201,7 +201,6 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName { get; internal set; }
         public string VersionName { get; internal set; }
     }
 
@@ -218,7 +217,7 @@ namespace Android.Content.PM
         public PackageInfo GetPackageInfo(string packageName, int flags)
         {
             if (packageName != Package) { throw new Exception("NameNotFoundException: " + packageName); }
-            return new PackageInfo { PackageName = Package, VersionName = (string)Manifest.Attribute(AndroidNs + "versionName") };
+            return new PackageInfo { VersionName = (string)Manifest.Attribute(AndroidNs + "versionName") };
         }
 
         public Intent GetLaunchIntentForPackage(string packageName)

@@ -160,7 +160,6 @@ namespace Android.Widget
         public int CurrentHintTextColor { get; private set; }
         public float TextSize { get; private set; } = 14;
         public int PaddingLeft { get; private set; }
-        public int PaddingRight { get; private set; }
 
         public void SetBackgroundColor(Android.Graphics.Color color)
         {
@@ -185,7 +184,6 @@ namespace Android.Widget
         public void SetPadding(int left, int top, int right, int bottom)
         {
             PaddingLeft = left;
-            PaddingRight = right;
         }
     }
 }

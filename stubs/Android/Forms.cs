@@ -169,7 +169,7 @@ namespace Xamarin.Forms.Platform.Android
         static Platform()
         {
             MessagingCenter.Subscribe<Page, AlertArguments>(Printer, AlertSignalName, (page, args) =>
-                Console.WriteLine("Alert: " + args.Title + " | " + args.Message + " [" + args.Accept + (args.Cancel == null ? string.Empty : "/" + args.Cancel) + "]"));
+                Console.WriteLine("Alert: " + args.Title + " | " + args.Message + " [" + string.Join("/", new[] { args.Accept, args.Cancel }.Where(b => b != null)) + "]"));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(Printer, ActionSheetSignalName, (page, args) =>
                 Console.WriteLine("Action sheet: " + args.Title + " [" + string.Join("/", args.Buttons) + "]"));
         }
@@ -293,7 +293,6 @@ namespace Xamarin.Forms.Platform.Android
 
     public interface IVisualElementRenderer
     {
-        VisualElement Element { get; }
         void SetElement(VisualElement element);
     }
 
@@ -301,7 +300,6 @@ namespace Xamarin.Forms.Platform.Android
     {
         public TView Element { get; private set; }
         public TNativeView Control { get; private set; }
-        VisualElement IVisualElementRenderer.Element => Element;
 
         public void SetElement(VisualElement element)
         {
