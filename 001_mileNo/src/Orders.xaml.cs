@@ -102,6 +102,15 @@ namespace mileNo
                 order.Select = selected.Contains(order.OrderNum);
             }
 
+            ShowOrders();
+        }
+
+        /// <summary>
+        /// New cells are made for the list, so they show the ticks and the colour scheme as they are now.
+        /// </summary>
+        private void ShowOrders()
+        {
+            lstOrders.ItemsSource = null;
             lstOrders.ItemsSource = _OrderList;
         }
 
@@ -112,8 +121,7 @@ namespace mileNo
                 order.Select = true;
             }
 
-            lstOrders.ItemsSource = null;
-            lstOrders.ItemsSource = _OrderList;
+            ShowOrders();
         }
 
         /// <summary>
@@ -299,9 +307,7 @@ namespace mileNo
                 {
                     oGeneral.SaveColorScheme(action);
                     ApplyColorScheme();
-                    // New cells are made for the list, so they take the new scheme.
-                    lstOrders.ItemsSource = null;
-                    lstOrders.ItemsSource = _OrderList;
+                    ShowOrders();
                 }
                 else if (action == "Offline Mode On" || action == "Offline Mode Off")
                 {

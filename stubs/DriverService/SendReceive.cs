@@ -1,3 +1,5 @@
+// Stand-in for the dispatch server (see Program.cs): the SendReceive.asmx operations that the app calls,
+// with the proxy's parameter names, doing the work on the data of Store.
 using System.Data;
 using System.ServiceModel;
 using System.Xml.Linq;

@@ -1,3 +1,4 @@
+// Stand-in for the dispatch server (see Program.cs): its drivers and orders, kept in the working folder's data.json.
 using System.Text.Json;
 
 namespace DriverService
