@@ -51,7 +51,6 @@ namespace mileNo.Tests
         [Fact]
         public void Location_ReachesTheServerAndIsTheOriginOfETAs()
         {
-            Environment.SetEnvironmentVariable("DEVICE_LOCATION", null);
             using (var phone = new Phone())
             {
                 Environment.SetEnvironmentVariable("DEVICE_LOCATION", "32.78,-96.8");

@@ -41,12 +41,12 @@ namespace mileNo.Tests
 
                 Until(() => Item(orders, "1002")?.PickedUp == 1 && Item(orders, "1003")?.PickedUp == 1, "both orders picked up in the list");
                 Assert.Equal("SmallDelivery.png", Ui(() => ((FileImageSource)Cell(orders, "1003").FindByName<Image>("imgOrderType").Source).File));
-                foreach (string orderNum in new[] { "1002", "1003" })
+                foreach (var (orderNum, deliveryCity) in new[] { ("1002", "Dallas"), ("1003", "Irving") })
                 {
                     JObject order = phone.ServerOrder(orderNum);
                     Assert.Equal("PickUp_1002-1003_0.jpg", (string)order["PickUpRecord"]["Pictures"]);
                     Assert.InRange((DateTime)order["DropETA"], DateTime.Now.AddMinutes(20), DateTime.Now.AddMinutes(26));
-                    Assert.Equal("200 Oak Ave Dallas, TX 75201".Replace("Dallas", orderNum == "1003" ? "Irving" : "Dallas"), (string)order["Destination"]);
+                    Assert.Equal("200 Oak Ave " + deliveryCity + ", TX 75201", (string)order["Destination"]);
                 }
                 using (var image = System.Drawing.Image.FromFile(ServerFile(phone, "PickUp_1002-1003_0.jpg")))
                 {
