@@ -90,13 +90,23 @@ namespace mileNo
         }
 
         /// <summary>
-        /// Ticked orders stay ticked across a reload.
+        /// Ticked orders stay ticked across a reload; a list that can't be loaded is said so, and the
+        /// one shown stays.
         /// </summary>
         private void LoadOrders()
         {
             List<string> selected = _OrderList.Where(o => o.Select).Select(o => o.OrderNum).ToList();
 
-            _OrderList = DependencyService.Get<IOrders>().GetOrderList(_DriverNum);
+            try
+            {
+                _OrderList = DependencyService.Get<IOrders>().GetOrderList(_DriverNum);
+            }
+            catch (Exception ex)
+            {
+                DisplayAlert("Error", "The orders could not be loaded. " + ex.Message, "OK");
+                DependencyService.Get<IError>().LogError(_DriverNum, "Orders(LoadOrders) - " + ex.Message);
+                return;
+            }
             foreach (OrderList order in _OrderList)
             {
                 order.Select = selected.Contains(order.OrderNum);

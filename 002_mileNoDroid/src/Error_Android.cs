@@ -38,7 +38,15 @@ namespace mileNo.Droid
             GetDeviceInfo();
 
             SaveService.SendReceive sr = new SaveService.SendReceive();
-            sr.RecordError(DriverNum, OS, Phone, Error);
+            try
+            {
+                sr.RecordError(DriverNum, OS, Phone, Error);
+            }
+            catch (System.Exception ex)
+            {
+                // Callers log from their own catch blocks; a server out of reach must not end the app.
+                Android.Util.Log.Error("LogError", ex.ToString());
+            }
         }
 
         private void GetDeviceInfo()

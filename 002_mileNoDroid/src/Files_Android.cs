@@ -142,7 +142,7 @@ namespace mileNo.Droid
             string folderPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "Send");
 
             //Get all files with same order number and order type
-            foreach (var filepath in System.IO.Directory.GetFiles(folderPath, "*.xml").Where(x => x.Contains(OrderType) && x.Contains(OrderNum)))
+            foreach (var filepath in System.IO.Directory.GetFiles(folderPath, "*.xml").Where(x => IsOrderXML(x, OrderNum, OrderType)))
             {
                 DeleteFile(filepath);
             }            
@@ -154,12 +154,22 @@ namespace mileNo.Droid
             bool Exists = false;
             string folderPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "Send");
 
-            if (System.IO.Directory.GetFiles(folderPath, "*.xml").Where(x => x.Contains(OrderType) && x.Contains(OrderNum)).Count() > 0)
+            if (System.IO.Directory.GetFiles(folderPath, "*.xml").Where(x => IsOrderXML(x, OrderNum, OrderType)).Count() > 0)
             {
                 Exists = true;
             }
 
             return Exists;
+        }
+
+        /// <summary>
+        /// A record is named after its orders and type, e.g. "1002-1003_PickUp.xml" holds orders 1002
+        /// and 1003; order 100 is not one of them.
+        /// </summary>
+        private bool IsOrderXML(string FilePath, string OrderNum, string OrderType)
+        {
+            string[] NameParts = Path.GetFileNameWithoutExtension(FilePath).Split('_');
+            return NameParts[NameParts.Length - 1] == OrderType && NameParts[0].Split('-').Contains(OrderNum);
         }
 
         public bool ProcessDriverDocuments(string filePaths, out string message)

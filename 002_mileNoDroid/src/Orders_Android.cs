@@ -14,8 +14,8 @@ namespace mileNo.Droid
     class Orders_Android : IOrders
     {
         /// <summary>
-        /// Returns an empty list on any failure, including a missing column or a conversion error,
-        /// so callers cannot tell "no orders" from "request failed".
+        /// Any failure, including a missing column or a conversion error, reaches the caller, so
+        /// "request failed" is not shown as "no orders" or as a partial list.
         /// </summary>
         public List<OrderList> GetOrderList(string DriverNum)
         {
@@ -52,9 +52,9 @@ namespace mileNo.Droid
                         dr["DAddress"].ToString()));
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string T = ex.Message;
+                throw;
             }
 
             return OrderList;

@@ -34,11 +34,11 @@ namespace mileNo.Droid
     [IntentFilter(new[] { "com.galrivel.mileNo.NOTIFICATION_START_SERVICE" })]
     public class NotificationService : IntentService
     {
-        // The same action string is used for the start intent, the alarm broadcast and the
-        // alarm-exists check, so all three must stay equal.
+        // The same action string is used for the alarm broadcast and the alarm-exists check, so
+        // both must stay equal.
         public static string BROADCAST_ACTION = "com.galrivel.mileNo.NOTIFICATION_START_SERVICE";
-        // Static, so the driver number survives between intents and is reused when the alarm is
-        // rescheduled.
+        // Static, so the driver number survives between intents and is given to the alarm each time
+        // it is scheduled or found set.
         public static string _DriverNum = string.Empty;
         
         public NotificationService()
@@ -50,9 +50,9 @@ namespace mileNo.Droid
         {
             // The base call queues the intent for OnHandleIntent on the worker thread; the driver
             // number is read here first.
-            base.OnStartCommand(intent, flags, startId);
-
             _DriverNum = intent.GetStringExtra("DriverNum");
+
+            base.OnStartCommand(intent, flags, startId);
 
             Android.Util.Log.Debug("NotificationService", "NotificationService Started");
 
@@ -97,6 +97,9 @@ namespace mileNo.Droid
         {
             if(IsAlarmSet())
             {
+                // The scheduled alarm takes this driver number, so its next poll is for the driver now
+                // logged in.
+                PendingIntent.GetBroadcast(Xamarin.Forms.Forms.Context, 0, new Intent(BROADCAST_ACTION).PutExtra("DriverNum", _DriverNum), PendingIntentFlags.UpdateCurrent);
                 Android.Util.Log.Debug("NotificationService", "Alarm already set");
                 return;
             }

@@ -20,9 +20,9 @@ namespace mileNo.Droid
 
                 string Path = System.IO.Path.Combine(FolderPath, FileName);
 
-                // Creates or truncates the target first, so a failed download leaves an empty file
-                // behind.
-                File.Create(Path).Close();
+                // Opens the target first, creating it when missing; a file already there keeps its
+                // contents until the download has succeeded.
+                File.Open(Path, FileMode.OpenOrCreate).Close();
 
                 SendReceive SendReceive = new SendReceive();
 

@@ -17,10 +17,10 @@ namespace mileNo.Droid
 
         public void StartNotificationService(string DriverNum)
         {
-            Intent intent = new Intent(NotificationService.BROADCAST_ACTION);
+            Intent intent = new Intent(Xamarin.Forms.Forms.Context, typeof(NotificationService));
             intent.PutExtra("DriverNum", DriverNum);
 
-            // Implicit start by action; resolved through the service's intent filter.
+            // Started by class: Android 5.0 and later refuse a service intent that names only an action.
             Xamarin.Forms.Forms.Context.StartService(intent);
         }
     }

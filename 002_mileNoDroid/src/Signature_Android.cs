@@ -43,21 +43,23 @@ namespace mileNo.Droid
         
         public byte[] SignatureToByteArray(SignaturePadView signature)
         {
-            Stream Stream = signature.GetImage(ImageFormatType.Png);
-            Stream.Position = 0;
-
-            byte[] bytes = new byte[Stream.Length];
-            
-            int i = 0;
-
-            // Read may return fewer bytes than asked, so the loop runs until the whole buffer is
-            // filled.
-            while (i < Stream.Length)
+            using (Stream Stream = signature.GetImage(ImageFormatType.Png))
             {
-                i += Stream.Read(bytes, i, (Convert.ToInt32(Stream.Length) - i));
-            }
+                Stream.Position = 0;
 
-            return bytes;
+                byte[] bytes = new byte[Stream.Length];
+
+                int i = 0;
+
+                // Read may return fewer bytes than asked, so the loop runs until the whole buffer is
+                // filled.
+                while (i < Stream.Length)
+                {
+                    i += Stream.Read(bytes, i, (Convert.ToInt32(Stream.Length) - i));
+                }
+
+                return bytes;
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Mono.Android's Android.App: activities and their lifecycle, services (an IntentService
 // handles its intents on a worker thread), pending intents, repeating alarms on real timers, and a
 // notification manager that prints what the device would show. Intents go to the app's [Service] and
-// [BroadcastReceiver] types by class or by the actions of their [IntentFilter]. A view intent for an
+// [BroadcastReceiver] types by class or by the actions of their [IntentFilter]; a service is started by
+// class only, as Android 5 and later require of an app that targets API 21 or later. A view intent for an
 // app package that the setting DEVICE_APPS (comma-separated; default maps and store) lacks finds no activity.
 using System;
 using System.Collections.Generic;
@@ -348,6 +349,7 @@ namespace Android.App
 
         internal static void StartService(Context context, Intent intent)
         {
+            if (intent.Component == null) { throw new ArgumentException("Service Intent must be explicit: " + intent.Action); }
             Type type = Targets<ServiceAttribute>(intent).FirstOrDefault();
             if (type == null) { Console.WriteLine("No service for " + intent.Action); return; }
             Service service;

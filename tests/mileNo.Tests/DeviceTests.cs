@@ -5,6 +5,7 @@ using Android.App;
 using Android.Content;
 using mileNo.Droid;
 using mileNo.Droid.SaveService;
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -25,6 +26,26 @@ namespace mileNo.Tests
                 Until(() => PendingIntent.GetBroadcast(Android.App.Application.Context, 0, new Intent(NotificationService.BROADCAST_ACTION), PendingIntentFlags.NoCreate) != null, "the alarm");
                 Assert.DoesNotContain("Notification 2:", Printed);
                 Assert.True((bool)phone.ServerOrder("1001")["Notified"]);
+            }
+        }
+
+        [Fact]
+        public void NewOrderAlarm_PollsForTheDriverWhoLoggedInLast()
+        {
+            using (var phone = new Phone(data => ((JArray)data["Drivers"]).Add(new JObject { ["DriverNum"] = "103", ["Password"] = "pass103", ["DriverID"] = 9, ["OfflineMode"] = false, ["Message"] = "", ["Coordinates"] = new JArray() })))
+            {
+                phone.Login();
+                Until(() => Printed.Contains("NotificationService Stopped"), "the poll for 101");
+                Ui(() => phone.Activity.Finish());
+                phone.Launch();
+                phone.Login("103", "pass103");
+                Until(() => Printed.Split('\n').Count(l => l.Contains("NotificationService Stopped")) == 2, "the poll for 103");
+
+                // The alarm goes off now.
+                var alarm = PendingIntent.GetBroadcast(Android.App.Application.Context, 0, new Intent(NotificationService.BROADCAST_ACTION), PendingIntentFlags.NoCreate);
+                ((AlarmManager)Android.App.Application.Context.GetSystemService(Context.AlarmService)).SetRepeating(AlarmType.RtcWakeup, 0, 60000, alarm);
+                Until(() => Printed.Split('\n').Count(l => l.Contains("NotificationService Stopped")) == 3, "the alarm's poll");
+                Assert.Equal(2, Printed.Split('\n').Count(l => l.Contains("GetNewOrders(103)")));
             }
         }
 
@@ -93,6 +114,10 @@ namespace mileNo.Tests
                 Environment.SetEnvironmentVariable("DEVICE_NETWORK", null);
                 DependencyService.Get<IError>().LogError("101", "Camera(TakePhoto) - boom");
                 Assert.Equal(new[] { "101 | Android 9 | StandIn Mono device | Camera(TakePhoto) - boom" }, phone.Server["Errors"].Select(e => (string)e).ToArray());
+
+                // With the server out of reach the error is not sent, and the caller goes on.
+                StopServer();
+                DependencyService.Get<IError>().LogError("101", "Lost the server");
             }
         }
 
@@ -107,6 +132,12 @@ namespace mileNo.Tests
                 string message;
                 new SaveRetrieve().RetrieveFile("route.txt", folder, out message);
                 Assert.Equal("", message);
+                Assert.Equal("Stops: 3", File.ReadAllText(Path.Combine(folder, "route.txt")));
+
+                // A failed download keeps the file already there.
+                StopServer();
+                new SaveRetrieve().RetrieveFile("route.txt", folder, out message);
+                Assert.StartsWith("Error retrieving file", message);
                 Assert.Equal("Stops: 3", File.ReadAllText(Path.Combine(folder, "route.txt")));
             }
         }
@@ -128,6 +159,13 @@ namespace mileNo.Tests
                 Ui(() => ActivityThread.BringToFront(phone.Activity));
                 Until(() => Item(orders, "1001").Accepted == 1, "the list reloaded on resume");
                 MessagingCenter.Unsubscribe<App>(this, "Sleep");
+
+                // A list that can't be loaded is said so, and the one shown stays.
+                StopServer();
+                Ui(() => phone.Activity.OnBackPressed());
+                Ui(() => ActivityThread.BringToFront(phone.Activity));
+                Assert.StartsWith("The orders could not be loaded.", Alert().Message);
+                Assert.Equal(4, Items(orders).Count);
             }
         }
 
