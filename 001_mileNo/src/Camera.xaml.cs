@@ -176,7 +176,11 @@ namespace mileNo
             {
                 try
                 {
-                    CreateXMLFile();
+                    if (!CreateXMLFile())
+                    {
+                        btnCompleteOrder.IsEnabled = true;
+                        return;
+                    }
                     // In offline mode the ETA update is skipped; only the local record is written.
                     if (!Orders.OfflineModeEnabled)
                     {
@@ -212,7 +216,10 @@ namespace mileNo
             _reasonStr = Reason;
             // Cleared before the pop below, so that OnDisappearing goes on to the next step.
             _photoOrReasonMode = false;
-            CreateXMLFile();
+            if (!CreateXMLFile())
+            {
+                return;
+            }
 
             if (!Orders.OfflineModeEnabled)
             {
@@ -250,7 +257,10 @@ namespace mileNo
 
         }
 
-        private void CreateXMLFile()
+        /// <summary>
+        /// False, after telling the driver, when the order record could not be written.
+        /// </summary>
+        private bool CreateXMLFile()
         {
             try
             {
@@ -268,13 +278,18 @@ namespace mileNo
                     orders.Add(new Order(_driverNum, this._orderTypeStr, selOrder.OrderNum, filenames, string.Empty, DateTime.Now, _reasonStr, string.Empty));
                 }
 
-                DependencyService.Get<IFiles>().CreateXMLFile(orders);
+                if (DependencyService.Get<IFiles>().CreateXMLFile(orders))
+                {
+                    return true;
+                }
+                DisplayAlert("Error", "The order record could not be written. Try again.", "OK");
             }
             catch (Exception ex)
             {
                 DisplayAlert("Error", ex.Message, "OK");
                 DependencyService.Get<IError>().LogError(_driverNum, "Camera(CreateXMLFile) - " + ex.Message);
             }
+            return false;
         }
 
         private async void TakePhoto()
@@ -293,6 +308,7 @@ namespace mileNo
                 // than the check in DriverDocuments.
                 if (!(CrossMedia.Current.IsCameraAvailable && CrossMedia.Current.IsPickPhotoSupported))
                 {
+                    _photoOrReasonMode = false;
                     await DisplayAlert("Error", "No Camera Available.", "OK");
                 }
                 else
@@ -304,6 +320,7 @@ namespace mileNo
                     //Camera never saved image
                     if (imgFile == null)
                     {
+                        _photoOrReasonMode = false;
                         await DisplayAlert("Error", "Could not save photo. Try again.", "OK");
                     }
                     else

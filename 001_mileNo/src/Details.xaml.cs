@@ -137,7 +137,7 @@ namespace mileNo
 			}
 			catch (Exception ex)
 			{
-				string a = ex.Message;
+				await DisplayAlert ("Error", "The order could not be loaded. " + ex.Message, "OK");
 			}
 		}
 

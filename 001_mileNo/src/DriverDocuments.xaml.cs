@@ -59,8 +59,8 @@ namespace mileNo
             // two photos twelve hours apart with the same index could get the same name.
             var imageFileName = string.Format("{0}_VENDOR_{1}_{2}.jpg", DriverNumber, NumberOfDocuments, string.Format("{0:yyyyMMddhhmmss}", DateTime.Now));
 
-            // Either capability is enough here, unlike the check on the order Camera page.
-            if (!(Plugin.Media.CrossMedia.Current.IsCameraAvailable || Plugin.Media.CrossMedia.Current.IsPickPhotoSupported))
+            // Taking a photo needs the camera; picking from the gallery is no help here.
+            if (!Plugin.Media.CrossMedia.Current.IsCameraAvailable)
             {
                 await DisplayAlert("Error", "No Camera Available.", "OK");
                 return;

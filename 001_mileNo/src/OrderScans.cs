@@ -210,8 +210,21 @@ namespace mileNo
                 IOrders oOrders = DependencyService.Get<IOrders>();
 
                 // An empty or null result means every order was found; otherwise the returned text
-                // is shown as-is to the driver.
-                string MissingOrders = oOrders.OrderScanSubmit(OrderNums, _DriverNum, _DriverID, _ScanType);
+                // is shown as-is to the driver. The call runs off the UI thread, so the busy indicator
+                // shows while the server answers; a failure keeps the scans for another submit.
+                string MissingOrders;
+                try
+                {
+                    MissingOrders = await Task.Run(() => oOrders.OrderScanSubmit(OrderNums, _DriverNum, _DriverID, _ScanType));
+                }
+                catch (Exception ex)
+                {
+                    SetBusyIndicator(false);
+                    btnSelectOrders.IsEnabled = true; // allow clicks
+                    await DisplayAlert("Error", ex.Message, "OK");
+                    DependencyService.Get<IError>().LogError(_DriverNum, "OrderScans(SubmitOrders) - " + ex.Message);
+                    return;
+                }
 
                 if (!string.IsNullOrEmpty(MissingOrders))
                 {

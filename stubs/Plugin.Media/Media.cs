@@ -1,6 +1,7 @@
 // Stand-in for the Plugin.Media camera plug-in: the device's camera "sees" the picture named by the
 // setting DEVICE_CAMERA_PICTURE (no setting: the device has no camera); a photo taken is that picture,
 // written under the requested name in the app's external Pictures folder, as the plug-in stores it.
+// With DEVICE_CAMERA_CANCEL=1 the user backs out of the camera, and no photo is taken.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -18,14 +19,15 @@ namespace Plugin.Media
 
             public bool IsCameraAvailable => File.Exists(Picture);
 
-            // The device's gallery holds only what its camera took.
-            public bool IsPickPhotoSupported => IsCameraAvailable;
+            // Every Android device has the gallery picker, with or without a camera.
+            public bool IsPickPhotoSupported => true;
 
             /// <summary>The user takes a moment to frame the picture and press the shutter.</summary>
             public async Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
             {
                 if (!IsCameraAvailable) { throw new NotSupportedException("No camera"); }
                 await Task.Delay(1000);
+                if (Environment.GetEnvironmentVariable("DEVICE_CAMERA_CANCEL") == "1") { return null; }
                 var folder = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryPictures);
                 string path = Path.Combine(folder.Path, options.Name);
                 File.Copy(Picture, path, true);

@@ -192,6 +192,14 @@ namespace mileNo.Tests
 
                 Click(scans, "Submit");
                 Assert.Equal("No orders scanned.", Alert().Message);
+
+                // A submit that can't reach the server is said so, and the scans can be sent again.
+                Scan(scans, "1003");
+                StopServer();
+                Click(scans, "Submit");
+                Assert.Equal("Error", Alert().Title);
+                Until(() => Ui(() => Button(scans, "Submit").IsEnabled), "Submit enabled again");
+                Assert.Equal("Scan Count: 1", Ui(() => Find<Label>(scans, "lblScanCount").Text));
             }
         }
 
@@ -224,6 +232,18 @@ namespace mileNo.Tests
                 {
                     Assert.Equal(new[] { 1440, 1080 }, new[] { image.Width, image.Height });
                 }
+            }
+        }
+
+        [Fact]
+        public void DriverDocuments_WithoutACameraSaysSo()
+        {
+            using (var phone = new Phone())
+            {
+                Environment.SetEnvironmentVariable("DEVICE_CAMERA_PICTURE", null);
+                Tool(phone.Login(), "Documents");
+                Click(WaitFor<DriverDocuments>(), "Add Documents");
+                Assert.Equal("No Camera Available.", Alert().Message);
             }
         }
 

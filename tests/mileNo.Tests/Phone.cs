@@ -76,6 +76,7 @@ namespace mileNo.Tests
             Environment.SetEnvironmentVariable("DEVICE_LOCATION", null);
             Environment.SetEnvironmentVariable("DEVICE_APPS", null);
             Environment.SetEnvironmentVariable("DEVICE_CAMERA_PICTURE", Picture);
+            Environment.SetEnvironmentVariable("DEVICE_CAMERA_CANCEL", null);
             while (Dialogs.TryTake(out _)) { }
             lock (Output) { Output.Clear(); }
             GC.Collect();

@@ -57,6 +57,22 @@ namespace mileNo.Tests
         }
 
         [Fact]
+        public void PickUp_GoesOnAfterACancelledPhoto()
+        {
+            using (var phone = new Phone())
+            {
+                var orders = phone.Login();
+                var camera = OpenCamera(orders, "Pick Up", "1003");
+                TakePhoto(camera);
+                Environment.SetEnvironmentVariable("DEVICE_CAMERA_CANCEL", "1");
+                Click(camera, "Take Photo");
+                Assert.Equal("Could not save photo. Try again.", Alert().Message);
+                Click(camera, "Complete");
+                Until(() => Item(orders, "1003")?.PickedUp == 1, "1003 picked up");
+            }
+        }
+
+        [Fact]
         public void PickUp_WithAReasonInsteadOfPhotos()
         {
             using (var phone = new Phone())
@@ -102,7 +118,7 @@ namespace mileNo.Tests
         [Fact]
         public void OfflineMode_KeepsTheRecordsUntilTurnedOff()
         {
-            using (var phone = new Phone())
+            using (var phone = new Phone(data => ((JArray)data["Orders"]).Add(new JObject((JObject)data["Orders"][2]) { ["OrderNum"] = "100", ["OrderID"] = 100 })))
             {
                 var orders = phone.Login();
                 Tool(orders, "Settings");
@@ -115,6 +131,13 @@ namespace mileNo.Tests
                 WaitFor<Orders>();
                 Assert.Equal(0, (int)phone.ServerOrder("1003")["PickedUp"]);
                 Assert.Null((string)phone.ServerOrder("1003")["Destination"]);
+
+                // Picking up order 100 leaves the waiting record of 1003 alone.
+                Ui(() => Cell(orders, "1003").FindByName<CheckBox>("chkSelected").IsChecked = false);
+                OpenCamera(orders, "Pick Up", "100");
+                Assert.True(File.Exists(Path.Combine(SendFolder, "1003_PickUp.xml")));
+                Ui(() => phone.Activity.OnBackPressed());
+                WaitFor<Orders>();
 
                 Tool(orders, "Settings");
                 Sheet("Offline Mode Off");
