@@ -21,40 +21,33 @@ namespace mileNo.Droid
         {
             List<OrderList> OrderList = new List<OrderList>();
 
-            try
-            {
-                SendReceive SendReceive = new SendReceive();
+            SendReceive SendReceive = new SendReceive();
 
-                DataTable dt = SendReceive.GetDriverOrders(DriverNum);
+            DataTable dt = SendReceive.GetDriverOrders(DriverNum);
 
-                foreach (DataRow dr in dt.Rows)
-                {
-                    // Positional constructor: argument order must match OrderList's parameters.
-                    // The 17th argument is always passed as false.
-                    OrderList.Add(new OrderList(
-                        dr["ORDERNUM"].ToString(),
-                        dr["REF"].ToString(),
-                        Convert.ToDouble(dr["PIECES"]), 
-                        Convert.ToDouble(dr["LBS"]),
-                        dr["Name"].ToString(),
-                        dr["Address"].ToString(),
-                        dr["CityStZip"].ToString(),
-                        dr["NOTE"].ToString(),
-                        dr["ServiceType"].ToString(),
-                        Convert.ToInt32(dr["DroppedOff"]),
-                        Convert.ToInt32(dr["PickedUp"]),
-                        CheckDateTimeNull(dr["ReadyDateTime"]),
-                        CheckDateTimeNull(dr["PickETA"]),
-                        CheckDateTimeNull(dr["DropETA"]),
-                        Convert.ToInt32(dr["ShowPicture"]),
-                        Convert.ToInt32(dr["ACCEPTED"]),
-                        false,
-                        dr["DAddress"].ToString()));
-                }
-            }
-            catch (Exception)
+            foreach (DataRow dr in dt.Rows)
             {
-                throw;
+                // Positional constructor: argument order must match OrderList's parameters.
+                // The 17th argument is always passed as false.
+                OrderList.Add(new OrderList(
+                    dr["ORDERNUM"].ToString(),
+                    dr["REF"].ToString(),
+                    Convert.ToDouble(dr["PIECES"]), 
+                    Convert.ToDouble(dr["LBS"]),
+                    dr["Name"].ToString(),
+                    dr["Address"].ToString(),
+                    dr["CityStZip"].ToString(),
+                    dr["NOTE"].ToString(),
+                    dr["ServiceType"].ToString(),
+                    Convert.ToInt32(dr["DroppedOff"]),
+                    Convert.ToInt32(dr["PickedUp"]),
+                    CheckDateTimeNull(dr["ReadyDateTime"]),
+                    CheckDateTimeNull(dr["PickETA"]),
+                    CheckDateTimeNull(dr["DropETA"]),
+                    Convert.ToInt32(dr["ShowPicture"]),
+                    Convert.ToInt32(dr["ACCEPTED"]),
+                    false,
+                    dr["DAddress"].ToString()));
             }
 
             return OrderList;
