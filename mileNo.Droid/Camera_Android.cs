@@ -27,7 +27,7 @@ namespace mileNo.Droid
                     {
                         int sourceWidth = options.OutWidth;
                         int sourceHeight = options.OutHeight;
-                        float ratio =  ((float)Math.Min(MaxWidth / sourceWidth, MaxHeight / sourceHeight));
+                        float ratio = Math.Min(MaxWidth / sourceWidth, MaxHeight / sourceHeight);
 
                         //create target directory, if it doesn't exist
                         string targetDir = System.IO.Path.GetDirectoryName(TargetFile);
@@ -40,8 +40,8 @@ namespace mileNo.Droid
                         }
                         else
                         {
-                            int targetWidth = (int)((float)ratio * sourceWidth);
-                            int targetHeight = (int)((float)ratio * sourceHeight);
+                            int targetWidth = (int)(ratio * sourceWidth);
+                            int targetHeight = (int)(ratio * sourceHeight);
 
                             using (var dstBmp = Bitmap.CreateScaledBitmap(bitmap, targetWidth, targetHeight, true))
                             {

@@ -88,7 +88,7 @@ namespace mileNo.Droid
             {
                 XDocument doc = XDocument.Load(FilePath);
 
-                foreach (XElement element in doc.Descendants("Order").Select(x => x))
+                foreach (XElement element in doc.Descendants("Order"))
                 {
                     element.Element("Delivery").Element("Signature").Value = SignatureFileName;
                     element.Element("Delivery").Element("ReceivedBy").Value = ReceivedBy;
@@ -251,7 +251,7 @@ namespace mileNo.Droid
 
             XDocument doc = XDocument.Load(FilePath);
 
-            foreach (XElement order in doc.Descendants("Order").Select(x => x))
+            foreach (XElement order in doc.Descendants("Order"))
             {
                 Order o = new Order(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, DateTime.MinValue, string.Empty, string.Empty);
                 o.DriverNum = order.Element("DriverNum").Value;
@@ -269,24 +269,23 @@ namespace mileNo.Droid
 
         public List<OrderFilePath> GetOrderXMLFiles()
         {
-            List<OrderFilePath> o = new List<OrderFilePath>();
+            List<OrderFilePath> OrderFilePaths = new List<OrderFilePath>();
 
             foreach (var FilePath in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "Send"), "*.xml").OrderByDescending(x => x))
             {
                 string Orders = string.Empty;
-                string FileName = string.Empty;
 
                 XDocument doc = XDocument.Load(FilePath);
-                foreach (XElement element in doc.Descendants("Order").Select(x => x))
+                foreach (XElement element in doc.Descendants("Order"))
                 {
                     if (string.IsNullOrEmpty(Orders)) { Orders = element.Element("OrderNum").Value; }
                     else { Orders = Orders + ", " + element.Element("OrderNum").Value; }
                 }
 
-                o.Add(new OrderFilePath(Orders, FilePath));
+                OrderFilePaths.Add(new OrderFilePath(Orders, FilePath));
             }
 
-            return o;
+            return OrderFilePaths;
         }
 
         public List<string> OrdersNotProcessed()
@@ -295,7 +294,7 @@ namespace mileNo.Droid
             foreach (var FilePath in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "Send"), "*.xml").OrderBy(x => x))
             {
                 XDocument doc = XDocument.Load(FilePath);
-                foreach (XElement element in doc.Descendants("Order").Select(x => x))
+                foreach (XElement element in doc.Descendants("Order"))
                 {
                     Orders.Add(element.Element("OrderType").Value + " " + element.Element("OrderNum").Value);
                 }

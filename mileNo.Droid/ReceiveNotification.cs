@@ -104,8 +104,7 @@ namespace mileNo.Droid
                 return;
             }
 
-            string AlarmName = "alarm";
-            AlarmManager alarm = (AlarmManager)GetSystemService(AlarmName);
+            AlarmManager alarm = (AlarmManager)GetSystemService(Context.AlarmService);
 
             Intent intent = new Intent(BROADCAST_ACTION);
             intent.PutExtra("DriverNum", _DriverNum);
@@ -127,7 +126,7 @@ namespace mileNo.Droid
         {                        
             try
             {
-                @SendReceive SendReceive = new @SendReceive();
+                SendReceive SendReceive = new SendReceive();
 
                 System.Data.DataTable dt = SendReceive.GetNewOrders(_DriverNum);
 
