@@ -137,7 +137,7 @@ namespace mileNo.Droid
             {
                 Order.Client = dr["CLIENT"].ToString();
                 Order.Caller = dr["CALLER"].ToString();
-                Order.RefNUm = dr["REF"].ToString();
+                Order.RefNum = dr["REF"].ToString();
                 Order.TakenBy = dr["TAKENBY"].ToString();
                 Order.Service = dr["SERVICE"].ToString();
                 Order.ReadyDateTime = CheckDateTimeNull(dr["ReadyDateTime"]);

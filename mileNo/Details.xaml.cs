@@ -31,7 +31,7 @@ namespace mileNo
 			}
 			catch (Exception ex)
 			{
-				string a = ex.Message;
+				string sErr = ex.Message;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace mileNo
 				lblOrder.Text = "Order#: "+OrderNum;
 				lblClient.Text = "Client: " + item.Client;
 				lblCaller.Text = "Caller: " + item.Caller;
-				lblRefNum.Text = "Ref: " + item.RefNUm;
+				lblRefNum.Text = "Ref: " + item.RefNum;
 				lblTakenBy.Text = "Order Taker: " + item.TakenBy;
 				lblService.Text = "Service: " + item.Service;
 				lblReadyDate.Text = "Ready Date: " + readytime;

@@ -4,7 +4,7 @@ namespace mileNo
 {
     public partial class EditETA : ContentPage
     {
-        OrderType OrdeType;
+        OrderType _OrdType;
         
         private string UpdateOrderNums = string.Empty;
 
@@ -20,9 +20,9 @@ namespace mileNo
             
             ApplyColorScheme();
             
-            OrdeType = OrdType;
+            _OrdType = OrdType;
             
-            if (OrdeType == OrderType.PickUp)
+            if (_OrdType == OrderType.PickUp)
             {
                 Title = "Edit Pick-Up ETA";
             }
@@ -217,7 +217,7 @@ namespace mileNo
                 
                 // On success the "ETARefresh" message is sent before the page is popped, so
                 // subscribers can reload orders.
-                if (DependencyService.Get<IOrders>().EditETA(UpdateOrderNums, OrdeType, lblTime.Text, out sError) == false)
+                if (DependencyService.Get<IOrders>().EditETA(UpdateOrderNums, _OrdType, lblTime.Text, out sError) == false)
                 {
                     DisplayAlert("Error", "Error updating ETA '" + sError + "'", "OK");
                     return;                    
@@ -255,10 +255,10 @@ namespace mileNo
         {
             bool Mnts = false;
             
-            string[] settings = lblTime.Text.Split(':');
+            string[] TimeParts = lblTime.Text.Split(':');
             
-            int Hours = Convert.ToInt32((settings[0]));
-            int Minutes = Convert.ToInt32((settings[1]));
+            int Hours = Convert.ToInt32(TimeParts[0]);
+            int Minutes = Convert.ToInt32(TimeParts[1]);
             
             if (Minutes > 59)
             {

@@ -9,8 +9,8 @@ namespace mileNo
         Entry txtOrderNum;   
         Entry txtDriverNum;
         Entry txtDriverId;
-        Button button;
-        Button button2;
+        Button btnSaveFile;
+        Button btnGetFile;
         Button btnGetLocation;
         Label lblCoordinates;
         Label lblLongLat;
@@ -61,20 +61,20 @@ namespace mileNo
                 Placeholder = "Order Number"
             };
             
-            button = new Button()
+            btnSaveFile = new Button()
             {
                 Text = "Save File"
             };
             
             
-            button2 = new Button()
+            btnGetFile = new Button()
             {
                 Text = "Get File"
             };
             
             
-            button.Clicked += SaveClicked;
-            button2.Clicked += GetClicked;
+            btnSaveFile.Clicked += SaveClicked;
+            btnGetFile.Clicked += GetClicked;
             btnGetLocation.Clicked += CoordinatesClicked;
             
             var layout = new StackLayout {
@@ -87,8 +87,8 @@ namespace mileNo
             layout.Children.Add(lblCoordinates);
             layout.Children.Add(lblLongLat);
             layout.Children.Add(txtOrderNum);
-            layout.Children.Add(button);
-            layout.Children.Add(button2);
+            layout.Children.Add(btnSaveFile);
+            layout.Children.Add(btnGetFile);
             
             this.Content = layout;
         }

@@ -11,7 +11,7 @@ namespace mileNo
     {
         public string Client { get; set; }
         public string Caller { get; set; }
-        public string RefNUm { get; set; }
+        public string RefNum { get; set; }
         public string TakenBy { get; set; }
         public string Service { get; set; }
         /// <summary>

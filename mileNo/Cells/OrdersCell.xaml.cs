@@ -118,7 +118,7 @@ namespace mileNo.Cells
             }
             catch (Exception ex)
             {
-                var exsss = ex.Message;
+                var sErr = ex.Message;
             }
         }
     }
