@@ -16,11 +16,9 @@ namespace mileNo
 
         protected override void OnSleep()
         {
-            App app = this;
-
             // Pages listening for "Sleep" get the app itself as the sender, so subscribers must
             // register with App as the sender type.
-            MessagingCenter.Send<App>(app, "Sleep");
+            MessagingCenter.Send<App>(this, "Sleep");
         }
 
         protected override void OnResume()
@@ -29,9 +27,7 @@ namespace mileNo
             // already at zero.
             DependencyService.Get<IService>().ResetBadgeNumber();
             // Handle when your app resumes
-            App app = this;
-
-            MessagingCenter.Send<App>(app, "Resume");
+            MessagingCenter.Send<App>(this, "Resume");
         }
     }
 }

@@ -242,11 +242,9 @@ namespace mileNo
                 if (_orderType == OrderType.PickUp)
                 {
                     //after PICKUP, we automatically Update the ETA for its DELIVERS
-                    OrderType ordType = OrderType.Delivery;
-
                     foreach (OrderETA selOrder in _selectedOrders)
                     {
-                        DependencyService.Get<IOrders>().UpdateETA(selOrder.OrderNum, ordType, selOrder.Address, out msg);
+                        DependencyService.Get<IOrders>().UpdateETA(selOrder.OrderNum, OrderType.Delivery, selOrder.Address, out msg);
                     }
                 }
             }
@@ -264,10 +262,9 @@ namespace mileNo
         {
             try
             {
-                var filenames = string.Empty;
                 // Photo names are joined with "|", for example "PickUp_7_0.jpg|PickUp_7_1.jpg".
                 // With no photos this is empty and _reasonStr carries the reason.
-                filenames = string.Join("|", _photoFileNameList);
+                var filenames = string.Join("|", _photoFileNameList);
 
                 var orders = new List<Order>();
 
@@ -347,7 +344,7 @@ namespace mileNo
                         try
                         {
                             //Resize image
-                            DependencyService.Get<ICamera>().ResizeImage(imgFile.Path, imageResizeFullPath, (float)640.0, (float)480.0);
+                            DependencyService.Get<ICamera>().ResizeImage(imgFile.Path, imageResizeFullPath, 640, 480);
                         }
                         catch (Exception ex)
                         {

@@ -159,8 +159,7 @@ namespace mileNo
 
             if (NumberOfDocuments > 0)
             {
-                var filenames = string.Empty;
-                filenames = string.Join("|", _photoFileNameList);
+                var filenames = string.Join("|", _photoFileNameList);
 
                 DependencyService.Get<IGeneral>().InPhotoScreen(false);
                 MessagingCenter.Send(this, "DriverSendFiles", filenames);

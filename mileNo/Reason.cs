@@ -81,12 +81,9 @@ namespace mileNo
             else
             {
                 // avoid possible sql errors
-                string sWithDoubleQuotes = edtReason.Text;
                 // Each single quote becomes two, e.g. "can't" becomes "can''t"; subscribers
                 // receive the doubled form.
-                string sWithQuotes = sWithDoubleQuotes.Replace("'", "''");
-
-                reasonText = sWithQuotes;
+                reasonText = edtReason.Text.Replace("'", "''");
                 GetReason = true;
                 Navigation.PopModalAsync();
             }

@@ -65,11 +65,8 @@ namespace mileNo
             // way sends nothing.
             if (SaveSuccess)
             {
-                new Action(() =>
-                {
-                    Xamarin.Forms.MessagingCenter.Send(this, "SignatureSendFiles");
-                    DependencyService.Get<IGeneral>().BackButtonMinimize(true);
-                })();
+                Xamarin.Forms.MessagingCenter.Send(this, "SignatureSendFiles");
+                DependencyService.Get<IGeneral>().BackButtonMinimize(true);
             }
         }
 
