@@ -143,7 +143,7 @@ namespace mileNo
             }
         }
 
-        private void btnCamera_Click(object sender, EventArgs agrs)
+        private void btnCamera_Click(object sender, EventArgs args)
         {
             TakePhoto();
         }

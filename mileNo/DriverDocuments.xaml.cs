@@ -144,7 +144,7 @@ namespace mileNo
             await SubmitDocumentsAsync();
         }
 
-        private async void BtnCamera_Click(object sender, EventArgs agrs)
+        private async void BtnCamera_Click(object sender, EventArgs args)
         {
             await TakePhotoAsync();
         }
